@@ -5,7 +5,6 @@ using System.Collections;
 using System.IO;
 using System.Xml;
 using Eureka.Lib.Documentation;
-using Eureka.Lib.Resources;
 
 namespace EurekaXmlDoc
 {
