@@ -37,7 +37,7 @@ namespace Eureka.Lib.IE
 			foreach (MemberInfo member in obj.GetType().GetMembers())
 			{
 				if (member is PropertyInfo || (member is MethodInfo && !((MethodInfo)member).IsSpecialName))
-					engine.Execute(String.Format("if (!('{1}' in this)) Object.defineProperty(this, '{1}', {{ get: function() {{ var v = {0}.{1}; return typeof v == 'function' ? v.bind({0}) : v; }} }});", name, member.Name));
+					engine.Execute(String.Format("if (!('{1}' in this)) Object.defineProperty(this, '{1}', {{ get: function() {{ return {0}.{1}; }} }});", name, member.Name));
 			}
 		}
 
