@@ -40,6 +40,8 @@ public class ConsoleTests
 		Process process = Process.Start(start);
 		process.StandardInput.Write(input);
 		process.StandardInput.Close();
+		if (!process.WaitForExit(30000))
+			process.Kill();
 		string output = process.StandardOutput.ReadToEnd();
 		process.WaitForExit();
 		exitCode = process.ExitCode;
@@ -54,6 +56,10 @@ public class ConsoleTests
 		Assert.Equal(0, exitCode);
 		Assert.StartsWith("Eureka Console", output);
 		Assert.EndsWith("eureka> ", output);
+		// Input that ends without /quit ends the console too.
+		output = RunProgram("EurekaConsole.exe", "", Path.GetTempPath(), "1+2\n", out exitCode);
+		Assert.Equal(0, exitCode);
+		Assert.EndsWith("3\n\neureka> ", output);
 	}
 
 	[Fact]

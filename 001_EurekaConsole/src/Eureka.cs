@@ -76,8 +76,8 @@ namespace EurekaConsole
 			eConsole.WritePreamble();
 
 			string strCommand = eConsole.ReadCommand();
-			// The loop never ends on its own; only /quit leaves, through Environment.Exit.
-			while (true)
+			// The loop runs until /quit leaves through Environment.Exit, or until the input ends.
+			while (strCommand != null)
 			{
 				eConsole.Evaluate(strCommand);
 				strCommand = eConsole.ReadCommand();

@@ -76,10 +76,11 @@ namespace EurekaXmlDoc
 				StreamWriter theOutput = null;
 				try
 				{
-					theOutput = File.CreateText("eurekaxmldoc.xml");
 					// If documenting the first file threw, theDocument is still null here and this
-					// write fails into the catch below.
-					theOutput.Write(theDocument.OuterXml);
+					// line fails into the catch below before an earlier output file is overwritten.
+					string theXml = theDocument.OuterXml;
+					theOutput = File.CreateText("eurekaxmldoc.xml");
+					theOutput.Write(theXml);
 				}
 				catch(Exception ex)
 				{
