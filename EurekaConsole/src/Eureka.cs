@@ -120,17 +120,17 @@ namespace EurekaConsole
 
 		public void WritePreamble()
 		{
-			WriteLine((string)rm.GetString("Console.Preamble"));
+			WriteLine(rm.GetString("Console.Preamble"));
 		}
 
 		public void WritePrompt()
 		{
-			Write((string)rm.GetString("Console.Prompt"));
+			Write(rm.GetString("Console.Prompt"));
 		}
 
 		public void WriteError(string message)
 		{
-			Write((string)rm.GetString("Exception.Head"));
+			Write(rm.GetString("Exception.Head"));
 			WriteLine(message);
 		}
 
@@ -183,13 +183,13 @@ namespace EurekaConsole
 					if (IsAttached)
 						command.Execute(this);
 					else
-						throw new ApplicationException((string)rm.GetString("Exception.Head") + (string)rm.GetString("Exception.NotAttached"));
+						throw new ApplicationException(rm.GetString("Exception.Head") + rm.GetString("Exception.NotAttached"));
 				}
 				else
 					command.Execute(this);
 			}
 			else
-				throw new ApplicationException((string)rm.GetString("Exception.Head") + string.Format((string)rm.GetString("Exception.InvalidCommand"), lastCommand));
+				throw new ApplicationException(rm.GetString("Exception.Head") + string.Format(rm.GetString("Exception.InvalidCommand"), lastCommand));
 		}
 
 		public object EvaluateJavaScript(string code)
@@ -204,9 +204,9 @@ namespace EurekaConsole
 		public void ResetScripting()
 		{
 			scripting.Reset();
-			scripting.AddCode((string)rm.GetString("Script.FormatValue"));
-			scripting.AddCode((string)rm.GetString("Script.Eval"));
-			scripting.AddCode((string)rm.GetString("Script.Inspect"));
+			scripting.AddCode(rm.GetString("Script.FormatValue"));
+			scripting.AddCode(rm.GetString("Script.Eval"));
+			scripting.AddCode(rm.GetString("Script.Inspect"));
 		}
 
 		public void AddScriptingObject(string name, object obj)
@@ -221,7 +221,7 @@ namespace EurekaConsole
 
 		public string GetResourceString(string name)
 		{
-			return (string)rm.GetString(name);
+			return rm.GetString(name);
 		}
 	}
 }

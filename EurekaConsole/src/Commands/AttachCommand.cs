@@ -33,20 +33,20 @@ namespace EurekaConsole.Commands
 			}
 			catch
 			{
-				throw new ArgumentException((string)eureka.GetResourceString("Exception.InvalidInstanceIndex"), "index");
+				throw new ArgumentException(eureka.GetResourceString("Exception.InvalidInstanceIndex"), "index");
 			}
 
 			// Indexes count into the current instance list, the same ordering /instances prints.
 			System.Collections.ArrayList instances = Browser.GetInstances();
 			if (instances.Count == 0)
-				throw new ArgumentException((string)eureka.GetResourceString("Exception.InvalidInstanceIndex"), "index");
+				throw new ArgumentException(eureka.GetResourceString("Exception.InvalidInstanceIndex"), "index");
 
 			// Valid range is 0 to Count - 1.
 			if ((index < 0) || (index > instances.Count - 1))
-				throw new ArgumentOutOfRangeException("index", index, (string)eureka.GetResourceString("Exception.InvalidInstance"));
+				throw new ArgumentOutOfRangeException("index", index, eureka.GetResourceString("Exception.InvalidInstance"));
 
 			eureka.AttachTo((SHDocVw.InternetExplorer)instances[index]);
-			eureka.WriteLine((string)eureka.GetResourceString("Message.AttachSuccess"));
+			eureka.WriteLine(eureka.GetResourceString("Message.AttachSuccess"));
 		}
 	}
 }

@@ -26,7 +26,7 @@ namespace EurekaConsole.Commands
 		public void Execute(Eureka eureka)
 		{
 			eureka.Detach();
-			eureka.WriteLine((string)eureka.GetResourceString("Message.DetachSuccess"));
+			eureka.WriteLine(eureka.GetResourceString("Message.DetachSuccess"));
 		}
 	}
 }

@@ -33,7 +33,7 @@ namespace EurekaConsole.Commands
 
 			foreach (string key in keys)
 			{
-				IEurekaCommand cmd = cmdList[key.ToString()];
+				IEurekaCommand cmd = cmdList[key];
 				eureka.Write("  " + cmd.CommandText + "\t");
 				// Short command names get a second tab so the descriptions line up.
 				if (cmd.CommandText.Length < 7)

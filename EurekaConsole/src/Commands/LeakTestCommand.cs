@@ -59,7 +59,7 @@ namespace EurekaConsole.Commands
 				if (text.IndexOf("-") == -1)
 					text = "+" + text;
 
-				eureka.WriteLine(String.Format(((string)eureka.GetResourceString("Message.LeakTestRefresh")), curRefresh, memoryUsage[curRefresh] / 1024, text));
+				eureka.WriteLine(String.Format(eureka.GetResourceString("Message.LeakTestRefresh"), curRefresh, memoryUsage[curRefresh] / 1024, text));
 
 				curRefresh++;
 				refreshCount--;
@@ -77,17 +77,17 @@ namespace EurekaConsole.Commands
 
 			// Average growth per refresh in KB, clamped at zero. A total rise of 20,480 bytes over
 			// 10 refreshes gives 2.0, which counts as a leak.
-			leakRate = Math.Max((((double)totalDiff / (double)memoryDiffs.Length) / 1024.0), 0.0);
+			leakRate = Math.Max((((double)totalDiff / memoryDiffs.Length) / 1024.0), 0.0);
 
 			if (leakRate < 1.0)
-				eureka.WriteLine(String.Format((string)eureka.GetResourceString("Message.NoLeaks"), leakRate));
+				eureka.WriteLine(String.Format(eureka.GetResourceString("Message.NoLeaks"), leakRate));
 			else
-				eureka.WriteLine(String.Format((string)eureka.GetResourceString("Message.LeaksDetected"), leakRate));
+				eureka.WriteLine(String.Format(eureka.GetResourceString("Message.LeaksDetected"), leakRate));
 
 			// Other open browser windows are reported as well, since a shared process can make the
 			// figures less reliable.
 			if (numBrowsers > 1)
-				eureka.WriteLine(String.Format((string)eureka.GetResourceString("Message.LeaksMultipleInstances"), numBrowsers));
+				eureka.WriteLine(String.Format(eureka.GetResourceString("Message.LeaksMultipleInstances"), numBrowsers));
 		}
 	}
 }

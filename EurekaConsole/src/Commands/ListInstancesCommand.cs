@@ -29,12 +29,12 @@ namespace EurekaConsole.Commands
 			// An empty list prints a message instead of an empty table.
 			if (instances.Count == 0)
 			{
-				eureka.WriteLine((string)eureka.GetResourceString("Message.NoInstances"));
+				eureka.WriteLine(eureka.GetResourceString("Message.NoInstances"));
 				return;
 			}
 			else
 			{
-				string ieInfo = (string)eureka.GetResourceString("Message.InstanceInfo");
+				string ieInfo = eureka.GetResourceString("Message.InstanceInfo");
 				// The printed index is the one /attach expects.
 				for (int i=0; i < instances.Count; i++)
 				{

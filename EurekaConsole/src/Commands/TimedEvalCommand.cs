@@ -29,7 +29,7 @@ namespace EurekaConsole.Commands
 			object result = eureka.EvaluateJavaScript("$eureka$eval(" + eureka.LastParam + ")");
 			timer.Stop();
 
-			eureka.WriteLine(String.Format((string)eureka.GetResourceString("Message.TimedEvalResult"), result, timer.Elapsed));
+			eureka.WriteLine(String.Format(eureka.GetResourceString("Message.TimedEvalResult"), result, timer.Elapsed));
 		}
 	}
 }
