@@ -18,29 +18,29 @@ namespace EurekaXmlDoc
 			ArrayList theFiles = new ArrayList();
 			for (int i = 0; i < args.Length; i++)
 			{
-				string t = args[i];
-				if (t.IndexOf(":") == -1)
+				string thePath = args[i];
+				if (thePath.IndexOf(":") == -1)
 				{
 					// An argument with no colon is taken as relative and joined to the working
 					// folder; one holding a drive letter or other colon is used as given.
-					t = Environment.CurrentDirectory + "\\" + t;
+					thePath = Environment.CurrentDirectory + "\\" + thePath;
 					// Collapses the doubled separator that arises when the working folder is a
 					// drive root such as "C:\".
-					t = t.Replace("\\\\", "\\");
+					thePath = thePath.Replace("\\\\", "\\");
 				}
-				if (Directory.Exists(t))
+				if (Directory.Exists(thePath))
 				{
 					// Only .js files directly in the folder are taken; subfolders are not
 					// searched.
-					theFiles.AddRange(Directory.GetFiles(t, "*.js"));
+					theFiles.AddRange(Directory.GetFiles(thePath, "*.js"));
 				}
-				else if (File.Exists(t))
+				else if (File.Exists(thePath))
 				{
-					theFiles.Add(t);
+					theFiles.Add(thePath);
 				}
 				else
 				{
-					Console.WriteLine("Warning: Could not find file or directory {0}.", t);
+					Console.WriteLine("Warning: Could not find file or directory {0}.", thePath);
 				}
 			}
 			if (theFiles.Count == 0)
